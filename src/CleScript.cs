@@ -30,7 +30,7 @@ public class CleScript : MonoBehaviour
 	}
 	
 	//Passe la clé en noir
-	void GoNoir()
+	public void GoNoir()
 	{
 		// The material colour is the visible state that matches activated; both are always set
 		// together.
@@ -41,7 +41,7 @@ public class CleScript : MonoBehaviour
 		sourceSon.Play();
 	}
 	//Passe la clé en blanc
-	void GoBlanc()
+	public void GoBlanc()
 	{
 		this.renderer.material.color = Color.white;
 		activated = false;
@@ -50,7 +50,7 @@ public class CleScript : MonoBehaviour
 		sourceSon.Play();
 	}
 	
-	void SonFinal()
+	public void SonFinal()
 	{
 		// The opening sound plays at a fixed pitch of 1, unlike the random 0.5 to 1.2 of the
 		// toggle sounds.

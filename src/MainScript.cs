@@ -296,6 +296,15 @@ public class MainScript : MonoBehaviour
         script.ColorToDecimal(colore);
 
     }
+    public virtual void ToutBlanc()
+    {
+        for (int i = 0; i < lengthTabTrees; i++)
+        {
+            Transform caisse = (Transform)RuntimeServices.Coerce(tabTrees[i], typeof(Transform));
+            ((TreeScript)caisse.gameObject.GetComponent("TreeScript")).BlancGO();
+        }
+    }
+
     public virtual void GenerateSerpent(int nombre)
     {
         for (int i = 0; (i < nombre); i++)

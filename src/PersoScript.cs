@@ -337,6 +337,13 @@ public partial class PersoScript : MonoBehaviour
 		
 	}
 
+	public virtual void ActiveCoeur()
+	{
+		coeurActive = true;
+		((ParticleSystem)lecoeur.gameObject.GetComponent(typeof(ParticleSystem))).Play();
+		((ParticleSystem)lantiboss.gameObject.GetComponent(typeof(ParticleSystem))).Play();
+	}
+
 	public virtual void AnnuleCles()
 	{
 

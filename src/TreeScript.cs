@@ -49,7 +49,7 @@ public class TreeScript : MonoBehaviour
 
 	public virtual void ColorToDecimal (Color color)
 	{
-
+		deciCouleur = Mathf.Round(color.r*255)*65536 + Mathf.Round(color.g*255)*256 + Mathf.Round(color.b*255);
 	}
 	public virtual void Update ()
 	{
