@@ -81,8 +81,9 @@ public static class Levels
 		joueur.tabSonTir = new AudioClip[8];
 		for (int i = 0; i < 8; i++) joueur.tabSonTir[i] = new AudioClip("note" + i);
 
-		Make("Boss", 10, typeof(BossScript), typeof(ParticleSystem), typeof(Rigidbody)).tag = "boss";
-		GameObject.Find("Boss").transform.position = new Vector3(0, 0, -600);
+		GameObject boss = Make("Boss", 10, typeof(BossScript), typeof(ParticleSystem), typeof(Rigidbody));
+		boss.tag = "boss";
+		boss.transform.position = new Vector3(0, 0, -600);
 		GameObject antiBoss = Make("AntiBoss", 20, typeof(ParticleSystem));
 		antiBoss.tag = "antiboss";
 		antiBoss.transform.position = new Vector3(0, 0, 260);

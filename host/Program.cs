@@ -32,7 +32,7 @@ public static class Program
 	}
 
 	/// <summary>The level, Perso's position when there is one, GUI.color's alpha, and how many live objects bear each name.</summary>
-	public static string Status()
+	static string Status()
 	{
 		GameObject perso = GameObject.Find("Perso");
 		string counts = string.Join(" ", Engine.objects.GroupBy(o => o.name).OrderBy(g => g.Key, StringComparer.Ordinal).Select(g => g.Key + "=" + g.Count()));

@@ -45,11 +45,4 @@ public abstract class Play
 	}
 
 	protected void Forget() { printed.GetStringBuilder().Clear(); }
-
-	/// <summary>Fires one bullet from the player and waits for it to fly.</summary>
-	protected static void Shoot(int frames)
-	{
-		Run(1, KeyCode.Mouse0);
-		Run(frames);
-	}
 }

@@ -85,7 +85,7 @@ public class RuleTests : Play
 		Perso.position = new Vector3(0, 0, 400);
 		Find("Boss").transform.position = new Vector3(0, 0, 150);
 		Run(200);
-		Assert.Empty(Printed("ok").Where(l => l == "ok"));
+		Assert.Empty(Printed("ok"));
 		Assert.False(Find("Boss").GetComponent<BossScript>().destroyed);
 	}
 

@@ -57,7 +57,7 @@ namespace UnityEngine
 				if (b.started) Send(b, "Update");
 			foreach (Routine r in routines.ToArray())
 				if (r.owner.gameObject.destroyed) routines.Remove(r);
-				else if (now >= r.at) Advance(r);
+				else if (now >= r.at - 1e-6) Advance(r);
 			foreach (Call c in invokes.ToArray())
 				if (c.owner.gameObject.destroyed) invokes.Remove(c);
 				else if (now >= c.at - 1e-6) { invokes.Remove(c); Send(c.owner, c.method); }
@@ -88,10 +88,9 @@ namespace UnityEngine
 
 		internal static void Advance(Routine r)
 		{
-			if (!routines.Contains(r)) routines.Add(r);
 			if (!r.body.MoveNext()) { routines.Remove(r); return; }
 			WaitForSeconds wait = r.body.Current as WaitForSeconds;
-			r.at = now + (wait != null ? wait.seconds - 1e-6 : 0.5 / 60);
+			r.at = now + (wait != null ? wait.seconds : 1 / 60.0);
 		}
 
 		/// <summary>Velocities move their objects; then trigger messages for overlapping spheres where one has a Rigidbody.</summary>
@@ -99,7 +98,7 @@ namespace UnityEngine
 		{
 			List<Collider> colliders = new List<Collider>();
 			List<bool> moving = new List<bool>();
-			foreach (GameObject o in scene.ToArray())
+			foreach (GameObject o in scene)
 			{
 				Rigidbody body = o.GetComponent<Rigidbody>();
 				if (body != null) o.transform.position = o.transform.position + body.velocity * Time.deltaTime;

@@ -147,7 +147,12 @@ namespace UnityEngine
 		internal bool started;
 
 		/// <summary>Runs to the first yield now, then goes on after each Update; it ends with its object.</summary>
-		public void StartCoroutine(IEnumerator routine) { Engine.Advance(new Engine.Routine { owner = this, body = routine }); }
+		public void StartCoroutine(IEnumerator routine)
+		{
+			Engine.Routine r = new Engine.Routine { owner = this, body = routine };
+			Engine.routines.Add(r);
+			Engine.Advance(r);
+		}
 
 		/// <summary>Calls the method by name, private ones too, after the delay.</summary>
 		public void Invoke(string methodName, float time) { Engine.invokes.Add(new Engine.Call { owner = this, method = methodName, at = Engine.now + time }); }
@@ -165,14 +170,12 @@ namespace UnityEngine
 
 	public class Texture : Object { }
 
+	/// <summary>Nothing is drawn, so its pixels are not kept.</summary>
 	public class Texture2D : Texture
 	{
-		readonly int width;
-		readonly Color[] pixels;
+		public Texture2D(int width, int height) { }
 
-		public Texture2D(int width, int height) { this.width = width; pixels = new Color[width * height]; }
-
-		public void SetPixel(int x, int y, Color color) { pixels[y * width + x] = color; }
+		public void SetPixel(int x, int y, Color color) { }
 		public void Apply() { }
 	}
 
