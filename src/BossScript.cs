@@ -75,9 +75,8 @@ public class BossScript : MonoBehaviour
 		if (!destroyed)
 		{
 			this.transform.LookAt(leperso);
-			// Moves 0.9 units per frame, not per second, so the chase speed depends on the frame
-			// rate.
-			this.transform.Translate(0,0,0.9f);
+			// Moves 54 units a second, 0.9 a frame at 60 frames a second, whatever the frame rate.
+			this.transform.Translate(0,0,54*Time.deltaTime);
 		}
 	}
 	

@@ -102,6 +102,9 @@ public class EndTitle : MonoBehaviour
 	{
         Transform r = Instantiate(arbre, new Vector3((float)X, 0, (float)Y), Quaternion.identity) as Transform;
 		r.renderer.material.color = colore;
+		Vector3 echelle = r.localScale;
+		echelle.x = (float)scale;
+		r.localScale = echelle;
 			
 	}
 	

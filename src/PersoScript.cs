@@ -90,10 +90,9 @@ public partial class PersoScript : MonoBehaviour
 		((ParticleSystem)lecoeur.gameObject.GetComponent(typeof(ParticleSystem))).Pause();
 		cibleCentre = GameObject.Find("TheTargetCentre").transform;
 		
-		// Writes the raw quaternion y component rather than an Euler angle, so the resulting
-		// heading is not 0..360 degrees.
+		// A random heading of 0 to 360 degrees about the vertical axis.
 		Quaternion rotation = this.transform.rotation;
-		rotation.y = Random.Range(0f, 360f);
+		rotation *= Quaternion.Euler(0, Random.Range(0f, 360f), 0);
 		this.transform.rotation = rotation;
 
 		sourceSon = (AudioSource)this.gameObject.GetComponent(typeof(AudioSource));
@@ -176,7 +175,7 @@ public partial class PersoScript : MonoBehaviour
 			
 			if(!dejaNoir)
 			{
-				cibleCentre.renderer.material.color = Color.white;
+				cibleCentre.renderer.material.color = Color.black;
 				dejaBlanc = false;
 				dejaNoir = true;
 			}

@@ -6,7 +6,7 @@ using UnityScript.Lang;
 public class VertiScript : MonoBehaviour
 {
     /// <summary>
-    /// Starts moving upward at 1.2 units per frame.
+    /// Starts moving upward at 1.2 units a frame at 60 frames a second.
     /// </summary>
     public VertiScript()
     {
@@ -45,9 +45,9 @@ public class VertiScript : MonoBehaviour
         this.cube4.rotation = this.cube4.rotation * UnityEngine.Quaternion.AngleAxis((float)(this.etatRotation4 * UnityEngine.Time.deltaTime), UnityEngine.Vector3.up);
         this.cube5.rotation = this.cube5.rotation * UnityEngine.Quaternion.AngleAxis((float)(this.etatRotation5 * UnityEngine.Time.deltaTime), UnityEngine.Vector3.up);
         this.cube6.rotation = this.cube6.rotation * UnityEngine.Quaternion.AngleAxis((float)(this.etatRotation6 * UnityEngine.Time.deltaTime), UnityEngine.Vector3.up);
-        // Movement is per frame, not scaled by deltaTime, so at 1.2 units a frame the travel speed
-        // depends on frame rate; the cube spin above is scaled and does not.
-        float num = (float)(((UnityEngine.Component)this).transform.position.y + this.vitesse * this.sens);
+        // vitesse is 1.2 units a frame at 60 frames a second; like the cube spin above, the travel is
+        // scaled by deltaTime, so its speed does not depend on the frame rate.
+        float num = (float)(((UnityEngine.Component)this).transform.position.y + this.vitesse * this.sens * 60 * UnityEngine.Time.deltaTime);
         ((UnityEngine.Component)this).transform.position = new UnityEngine.Vector3(((UnityEngine.Component)this).transform.position.x, num, ((UnityEngine.Component)this).transform.position.z);
         // Each edge snaps the piece back onto the boundary at a new random x and z within ±800 and
         // reverses sens, so it never leaves the ±1000 band for more than one frame.

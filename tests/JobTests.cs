@@ -171,6 +171,13 @@ public class JobTests : Play
 		Run(300);
 		Assert.Equal(2, Printed("sound BruitHurt").Length);
 		Assert.Equal(still, boss.position);
+
+		// At 30 frames a second the boss covers the same ground in the same time.
+		Start(1, 2, 30);
+		boss = Find("Boss").transform;
+		from = boss.position.z;
+		Run(5);
+		Assert.Equal(from + 9, boss.position.z, 2);
 	}
 
 	[Fact]
@@ -233,16 +240,16 @@ public class JobTests : Play
 		Assert.NotEmpty(Printed("Serpent(Clone) saut"));
 	}
 
-	[Fact]
-	public void MoversRiseOrFallAFrameAtATimeAndTakeBullets()
+	[Theory, InlineData(60), InlineData(30)]
+	public void MoversRiseOrFallAFrameAtATimeAndTakeBullets(int frameRate)
 	{
-		Start(1, 3);
+		Start(1, 3, frameRate);
 		VertiScript[] movers = All("Verti(Clone)").Select(m => m.GetComponent<VertiScript>()).ToArray();
 		Assert.InRange(movers.Count(m => m.sens < 0), 5, 15);
 		float[] heights = movers.Select(m => m.transform.position.y).ToArray();
 		Run(1);
 		for (int i = 0; i < movers.Length; i++)
-			if (Math.Abs(heights[i]) < 998) Assert.Equal(1.2 * movers[i].sens, movers[i].transform.position.y - heights[i], 3);
+			if (Math.Abs(heights[i]) < 998) Assert.Equal(72.0 / frameRate * movers[i].sens, movers[i].transform.position.y - heights[i], 3);
 
 		Clear("Serpent(Clone)");
 		movers[0].transform.position = new Vector3(0, 0, 20);

@@ -15,9 +15,9 @@ public abstract class Play
 	protected Play() { Console.SetOut(printed); }
 
 	/// <summary>A new game on this level, run for the frames that start its objects.</summary>
-	protected static void Start(int level, int frames = 2)
+	protected static void Start(int level, int frames = 2, int frameRate = 60)
 	{
-		Engine.Start(Levels.Build, level);
+		Engine.Start(Levels.Build, level, frameRate);
 		Run(frames);
 	}
 

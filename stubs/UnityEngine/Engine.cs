@@ -22,17 +22,18 @@ namespace UnityEngine
 		static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 		static readonly Dictionary<(Type, string), MethodInfo> messages = new Dictionary<(Type, string), MethodInfo>();
 		static Action<int> buildLevel;
-		internal static int frame, level, nextLevel = -1;
-		internal static double now { get { return frame / 60.0; } }
+		internal static int frame, frameRate, level, nextLevel = -1;
+		internal static double now { get { return frame / (double)frameRate; } }
 
 		/// <summary>Live scene objects.</summary>
 		public static IReadOnlyList<GameObject> objects { get { return scene; } }
 		public static bool quit { get; internal set; }
 
-		/// <summary>Starts a game at time 0 on the given level, which buildLevel makes.</summary>
-		public static void Start(Action<int> buildLevel, int firstLevel)
+		/// <summary>Starts a game at time 0 on the given level, which buildLevel makes, at this many frames a second.</summary>
+		public static void Start(Action<int> buildLevel, int firstLevel, int frameRate = 60)
 		{
 			Engine.buildLevel = buildLevel;
+			Engine.frameRate = frameRate;
 			frame = 0;
 			quit = false;
 			nextLevel = -1;
@@ -45,7 +46,7 @@ namespace UnityEngine
 
 		public static void Print(string what) { Console.WriteLine(FormattableString.Invariant($"{now:F2} {what}")); }
 
-		/// <summary>One frame of 1/60 s with these keys held and these raw mouse axes.</summary>
+		/// <summary>One frame with these keys held and these raw mouse axes.</summary>
 		public static void Step(ICollection<KeyCode> keys, float mouseX, float mouseY)
 		{
 			frame++;
@@ -90,7 +91,7 @@ namespace UnityEngine
 		{
 			if (!r.body.MoveNext()) { routines.Remove(r); return; }
 			WaitForSeconds wait = r.body.Current as WaitForSeconds;
-			r.at = now + (wait != null ? wait.seconds : 1 / 60.0);
+			r.at = now + (wait != null ? wait.seconds : 1.0 / frameRate);
 		}
 
 		/// <summary>Velocities move their objects; then trigger messages for overlapping spheres where one has a Rigidbody.</summary>
@@ -146,7 +147,7 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float time { get { return (float)Engine.now; } }
-		public static float deltaTime { get { return 1 / 60f; } }
+		public static float deltaTime { get { return 1f / Engine.frameRate; } }
 	}
 
 	public static class Screen
