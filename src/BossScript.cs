@@ -97,7 +97,7 @@ public class BossScript : MonoBehaviour
 	{
 		// Four rounds of a white then a black flash, 0.5 s apart, about 4 s with a random pitch
 		// each time.
-		for(int aa = 0; aa<4; aa++)
+		for(int i = 0; i<4; i++)
 		{
 			yield return new WaitForSeconds(0.5f);
 			FlashB(Random.Range(0.2f,0.5f));

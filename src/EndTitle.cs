@@ -82,29 +82,29 @@ public class EndTitle : MonoBehaviour
 		{
 			// The angle is read as radians, and the int overload gives whole values 0 to 89, so
 			// trees land at scattered points on the circle of radius 200.
-			double aX = Random.Range(0,90);
-			double bX = radius * Mathf.Cos((float)aX) + centerX;
-			double bY = radius * Mathf.Sin((float)aX) + centerY;
+			double angle = Random.Range(0,90);
+			double X = radius * Mathf.Cos((float)angle) + centerX;
+			double Y = radius * Mathf.Sin((float)angle) + centerY;
 			if(modeColor == "Unique")
-			GenerateArbre(bX,bY,HexToColor((string)tabColor[0]), scale);
+			GenerateArbre(X,Y,HexToColor((string)tabColor[0]), scale);
 			
 			// Without an else before it, a "Unique" mode also reaches the "Random" check;
 			// "Degrade" ignores the scale argument and uses 20 to 60 instead.
 			if(modeColor == "Degrade")
-			GenerateArbre(bX,bY,FadeColor((string)tabColor[0],(string)tabColor[1],Random.Range(0,1f)), Random.Range(20f,60f));
+			GenerateArbre(X,Y,FadeColor((string)tabColor[0],(string)tabColor[1],Random.Range(0,1f)), Random.Range(20f,60f));
 			
 			else if(modeColor == "Random")
-			GenerateArbre(bX,bY,RandomCouleur((string)tabColor[0],(string)tabColor[1]),scale);
+			GenerateArbre(X,Y,RandomCouleur((string)tabColor[0],(string)tabColor[1]),scale);
 		}
 	} 
 	
 	void GenerateArbre(double X, double Y, Color colore, double scale)
 	{
-        Transform r = Instantiate(arbre, new Vector3((float)X, 0, (float)Y), Quaternion.identity) as Transform;
-		r.renderer.material.color = colore;
-		Vector3 echelle = r.localScale;
+        Transform tempGO = Instantiate(arbre, new Vector3((float)X, 0, (float)Y), Quaternion.identity) as Transform;
+		tempGO.renderer.material.color = colore;
+		Vector3 echelle = tempGO.localScale;
 		echelle.x = (float)scale;
-		r.localScale = echelle;
+		tempGO.localScale = echelle;
 			
 	}
 	
@@ -173,10 +173,10 @@ public class EndTitle : MonoBehaviour
 	
 	public Color RandomCouleur(string couleur1, string couleur2)
 	{
-	Color maxCoul = HexToColor(couleur1);
-	Color minCoul = HexToColor(couleur2);
+	Color color1 = HexToColor(couleur1);
+	Color color2 = HexToColor(couleur2);
 	
-	return new Color(Random.Range(maxCoul.r,minCoul.r), Random.Range(maxCoul.g,minCoul.g), Random.Range(maxCoul.b,minCoul.b), 1);
+	return new Color(Random.Range(color1.r,color2.r), Random.Range(color1.g,color2.g), Random.Range(color1.b,color2.b), 1);
 	}
 	
 	public Color FadeColor(string color1, string color2, double ratio)

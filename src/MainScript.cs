@@ -414,18 +414,16 @@ public class MainScript : MonoBehaviour
     }
 
     /// <summary>
-    /// Expects at least six characters, in the form RRGGBB with no '#'; shorter strings throw. The
-    /// variables named blue and green actually hold the second and third byte, and they are passed
-    /// on as G and B, so the output is plain RGB.
+    /// Expects at least six characters, in the form RRGGBB with no '#'; shorter strings throw.
     /// </summary>
     public virtual Color HexToColor(string color)
     {
         // Example: "AD7409" gives 173/255 ≈ 0.678 for red.
         double red = (((HexToInt(color[1])) + ((HexToInt(color[0])) * 16f)) / 255);
-        double blue = (((HexToInt(color[3])) + ((HexToInt(color[2])) * 16f)) / 255);
-        double green = (((HexToInt(color[5])) + ((HexToInt(color[4])) * 16f)) / 255);
+        double green = (((HexToInt(color[3])) + ((HexToInt(color[2])) * 16f)) / 255);
+        double blue = (((HexToInt(color[5])) + ((HexToInt(color[4])) * 16f)) / 255);
 
-        return new Color((float)red, (float)blue, (float)green, 1f);
+        return new Color((float)red, (float)green, (float)blue, 1f);
 
     }
 
@@ -445,17 +443,17 @@ public class MainScript : MonoBehaviour
     public virtual Color FadeColor(string color1, string color2, double ratio)
     {
         double red = ((HexToInt(color1[1])) + ((HexToInt(color1[0])) * 16f));
-        double blue = ((HexToInt(color1[3])) + ((HexToInt(color1[2])) * 16f));
-        double green = ((HexToInt(color1[5])) + ((HexToInt(color1[4])) * 16f));
+        double green = ((HexToInt(color1[3])) + ((HexToInt(color1[2])) * 16f));
+        double blue = ((HexToInt(color1[5])) + ((HexToInt(color1[4])) * 16f));
         double red1 = ((HexToInt(color2[1])) + ((HexToInt(color2[0])) * 16f));
-        double blue1 = ((HexToInt(color2[3])) + ((HexToInt(color2[2])) * 16f));
-        double green1 = ((HexToInt(color2[5])) + ((HexToInt(color2[4])) * 16f));
+        double green1 = ((HexToInt(color2[3])) + ((HexToInt(color2[2])) * 16f));
+        double blue1 = ((HexToInt(color2[5])) + ((HexToInt(color2[4])) * 16f));
 
         red += (red1 - red) * ratio;
-        blue += (blue1 - blue) * ratio;
         green += (green1 - green) * ratio;
+        blue += (blue1 - blue) * ratio;
 
-        return new Color(((float)red / 255), ((float)blue / 255), ((float)green / 255), 1f);
+        return new Color(((float)red / 255), ((float)green / 255), ((float)blue / 255), 1f);
     }
     /// <summary>
     /// Coroutine: fades from clear to opaque at 0.015 per second, about 67 s for a full fade, but

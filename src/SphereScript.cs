@@ -8,7 +8,7 @@ public class SphereScript : MonoBehaviour
 	
 	private ParticleSystem parti;
 	public Transform particules;
-	private Transform lepersoo;
+	private Transform leperso;
 	
 
 	private Transform leboss;
@@ -18,7 +18,7 @@ public class SphereScript : MonoBehaviour
 	private GUITexture flash;
 	public virtual void Start ()
 	{
-		lepersoo = GameObject.Find("Perso").transform;
+		leperso = GameObject.Find("Perso").transform;
 		leboss = GameObject.Find("Boss").transform;
 		sourceSon = (AudioSource)this.gameObject.GetComponent(typeof(AudioSource));
 		parti = (ParticleSystem)this.gameObject.GetComponent(typeof(ParticleSystem));
