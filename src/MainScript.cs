@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityScript.Lang;
-using Boo.Lang.Runtime;
 using Array = UnityScript.Lang.Array;
 
 [Serializable]
@@ -56,7 +55,7 @@ public class MainScript : MonoBehaviour
         GUI.color = color;
         // A negative depth draws this overlay on top of other GUI layers.
         GUI.depth = this.drawDepth;
-        GUI.DrawTexture(new Rect(0f, 0f, (float)Screen.width, (float)Screen.height), this.fadeOutTexture);
+        GUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), this.fadeOutTexture);
     }
 
     public virtual void fadeIn()
@@ -124,15 +123,15 @@ public class MainScript : MonoBehaviour
             // tree, yet the loop still runs nombre times.
             if (modeColor == "Unique")
             {
-                GenerateArbre(X, Y, HexToColor(((string)RuntimeServices.Coerce(tabColor[0], typeof(string)))), scale);
+                GenerateArbre(X, Y, HexToColor((string)tabColor[0]), scale);
             }
             else if (modeColor == "Degrade")
             {
-                GenerateArbre(X, Y, this.FadeColor(((string)RuntimeServices.Coerce(tabColor[0], typeof(string))), ((string)RuntimeServices.Coerce(tabColor[1], typeof(string))), UnityEngine.Random.Range(0f, 1f)), scale);
+                GenerateArbre(X, Y, this.FadeColor((string)tabColor[0], (string)tabColor[1], UnityEngine.Random.Range(0f, 1f)), scale);
             }
             else if (modeColor == "Random")
             {
-                GenerateArbre(X, Y, this.RandomCouleur(((string)RuntimeServices.Coerce(tabColor[0], typeof(string))), ((string)RuntimeServices.Coerce(tabColor[1], typeof(string)))), scale);
+                GenerateArbre(X, Y, this.RandomCouleur((string)tabColor[0], (string)tabColor[1]), scale);
             }
         }
     }
@@ -152,21 +151,21 @@ public class MainScript : MonoBehaviour
 
             if (modeColor == "Unique")
             {
-                GenerateArbre(X, Y, HexToColor(((string)RuntimeServices.Coerce(tabColor[0], typeof(string)))), scale);
+                GenerateArbre(X, Y, HexToColor((string)tabColor[0]), scale);
             }
             else if (modeColor == "DegradeRandom")
             {
-                GenerateArbre(X, Y, this.FadeColor(((string)RuntimeServices.Coerce(tabColor[0], typeof(string))), ((string)RuntimeServices.Coerce(tabColor[1], typeof(string))), UnityEngine.Random.Range(0f, 1f)), scale);
+                GenerateArbre(X, Y, this.FadeColor((string)tabColor[0], (string)tabColor[1], UnityEngine.Random.Range(0f, 1f)), scale);
             }
             else if (modeColor == "DegradeLineaire")
             {
                 // The ratio i/(nombre-1) runs 0..1 inclusive, so the first tree has color1 and the
                 // last has color2; nombre of 1 divides by zero here.
-                GenerateArbre(X, Y, this.FadeColor(((string)RuntimeServices.Coerce(tabColor[0], typeof(string))), ((string)RuntimeServices.Coerce(tabColor[1], typeof(string))), (i / (nombre - 1f))), scale);
+                GenerateArbre(X, Y, this.FadeColor((string)tabColor[0], (string)tabColor[1], (i / (nombre - 1f))), scale);
             }
             else if (modeColor == "Random")
             {
-                GenerateArbre(X, Y, this.RandomCouleur(((string)RuntimeServices.Coerce(tabColor[0], typeof(string))), ((string)RuntimeServices.Coerce(tabColor[1], typeof(string)))), scale);
+                GenerateArbre(X, Y, this.RandomCouleur((string)tabColor[0], (string)tabColor[1]), scale);
             }
 
         }
@@ -189,20 +188,20 @@ public class MainScript : MonoBehaviour
 
             if (modeColor == "Unique")
             {
-                GenerateArbre(X, Y, HexToColor(((string)RuntimeServices.Coerce(tabColor[0], typeof(string)))), scale);
+                GenerateArbre(X, Y, HexToColor((string)tabColor[0]), scale);
             }
             else if (modeColor == "DegradeLineaire")
             {
                 // With nombre equal to 1 this ratio is 0/0 and yields NaN.
-                GenerateArbre(X, Y, this.FadeColor(((string)RuntimeServices.Coerce(tabColor[0], typeof(string))), ((string)RuntimeServices.Coerce(tabColor[1], typeof(string))), (i / (nombre - 1f))), scale);
+                GenerateArbre(X, Y, this.FadeColor((string)tabColor[0], (string)tabColor[1], (i / (nombre - 1f))), scale);
             }
             else if (modeColor == "DegradeRandom")
             {
-                GenerateArbre(X, Y, this.FadeColor(((string)RuntimeServices.Coerce(tabColor[0], typeof(string))), ((string)RuntimeServices.Coerce(tabColor[1], typeof(string))), UnityEngine.Random.Range(0f, 1f)), scale);
+                GenerateArbre(X, Y, this.FadeColor((string)tabColor[0], (string)tabColor[1], UnityEngine.Random.Range(0f, 1f)), scale);
             }
             else if (modeColor == "Random")
             {
-                GenerateArbre(X, Y, this.RandomCouleur(((string)RuntimeServices.Coerce(tabColor[0], typeof(string))), ((string)RuntimeServices.Coerce(tabColor[1], typeof(string)))), scale);
+                GenerateArbre(X, Y, this.RandomCouleur((string)tabColor[0], (string)tabColor[1]), scale);
             }
 
         }
@@ -275,7 +274,7 @@ public class MainScript : MonoBehaviour
     /// </summary>
     public virtual void GenerateArbre(double X, double Y, Color colore, double scale)
     {
-        Transform tempGO = (Transform)Instantiate(arbre, new Vector3((float)X, (float)0, (float)Y), Quaternion.identity);
+        Transform tempGO = (Transform)Instantiate(arbre, new Vector3((float)X, 0, (float)Y), Quaternion.identity);
         tempGO.renderer.material.color = colore;
 
         Vector3 echelle = tempGO.localScale;
@@ -287,12 +286,8 @@ public class MainScript : MonoBehaviour
         lengthTabTrees = lengthTabTrees + 1;
 
         TreeScript script;
-        Transform caisse;
-        // Reads back the transform just stored, i.e. tempGO itself.
-        caisse = (Transform)RuntimeServices.Coerce(tabTrees[(int)(lengthTabTrees - 1f)], typeof(Transform));
-        script = null;
         // The tree prefab must carry TreeScript, or the next line throws.
-        script = (TreeScript)caisse.gameObject.GetComponent("TreeScript");
+        script = (TreeScript)tempGO.gameObject.GetComponent("TreeScript");
         script.ColorToDecimal(colore);
 
     }
@@ -300,7 +295,7 @@ public class MainScript : MonoBehaviour
     {
         for (int i = 0; i < lengthTabTrees; i++)
         {
-            Transform caisse = (Transform)RuntimeServices.Coerce(tabTrees[i], typeof(Transform));
+            Transform caisse = (Transform)tabTrees[i];
             ((TreeScript)caisse.gameObject.GetComponent("TreeScript")).BlancGO();
         }
     }
@@ -310,7 +305,7 @@ public class MainScript : MonoBehaviour
         for (int i = 0; (i < nombre); i++)
         {
             Vector3 pos = new Vector3(UnityEngine.Random.Range(-700f, 700f), 0, UnityEngine.Random.Range(-700f, 700f));
-            Transform tempGO = (Transform)Instantiate(serpent, pos, Quaternion.identity);
+            Instantiate(serpent, pos, Quaternion.identity);
         }
     }
 

@@ -48,18 +48,18 @@ public class MobHeadScript : MonoBehaviour
 		// Builds bodyLength (7) body segments at the head's position; segment i is scaled by
 		// (bodyLength - i), so i = 0 gets 7*1.9*scale.x/20, about 0.665 for a head scale of 1, and
 		// later segments shrink toward the tail.
-		for(double i = 0; i < (int)bodyLength; i+=1)
+		for(double i = 0; i < bodyLength; i+=1)
 		{
 			Transform corps;
 			corps = (Transform)Instantiate(mobCorps, this.transform.position, this.transform.rotation);
-			((MobCorpsScript)corps.gameObject.GetComponent("MobCorpsScript")).decalCircle(94f*i, rayonCercle*((int)bodyLength - i) / (int)bodyLength);
+			((MobCorpsScript)corps.gameObject.GetComponent("MobCorpsScript")).decalCircle(94f*i, rayonCercle*(bodyLength - i) / bodyLength);
 			
-			double size = (((int)bodyLength - i)*1.9f*this.transform.localScale.x)/20;
+			double size = ((bodyLength - i)*1.9f*this.transform.localScale.x)/20;
 			corps.localScale = new Vector3((float)size, (float)size, (float)size);
 
 			// Grey level is (i+1)/(bodyLength-1), so with 7 segments it runs 1/6 … 7/6; the last
 			// two values exceed 1 and both render as white.
-			corps.renderer.material.color = new Color((float)(1*(i+1) / ((int)bodyLength-1)), (float)(1*(i+1) / ((int)bodyLength-1)), (float)(1*(i+1) / ((int)bodyLength-1)));
+			corps.renderer.material.color = new Color((float)(1*(i+1) / (bodyLength-1)), (float)(1*(i+1) / (bodyLength-1)), (float)(1*(i+1) / (bodyLength-1)));
 
 			// Index i matches the order the coroutines walk through, so segment 0 reacts first and
 			// the tail last.

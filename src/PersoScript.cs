@@ -112,7 +112,6 @@ public partial class PersoScript : MonoBehaviour
 		flash.pixelInset = new Rect(0,0,Screen.width, Screen.height);
 		flash.color = Color.black;
 		flash.texture = texture;
-		flash.texture = texture;
 		flash.enabled = false;
 		
 		((AudioSource)GameObject.Find("BruitBoost").GetComponent(typeof(AudioSource))).volume = 0;

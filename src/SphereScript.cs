@@ -35,7 +35,6 @@ public class SphereScript : MonoBehaviour
 		flash.pixelInset = new Rect(0,0,Screen.width, Screen.height);
 		flash.color = Color.white;
 		flash.texture = texture;
-		flash.texture = texture;
 		flash.enabled = false;
 
 	}
