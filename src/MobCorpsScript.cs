@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using UnityScript.Lang;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class MobCorpsScript : MonoBehaviour
@@ -36,10 +35,10 @@ public class MobCorpsScript : MonoBehaviour
     /// Sets the phase and radius of the wobble, so several bodies sharing one path can be offset
     /// from each other.
     /// </summary>
-    public virtual void decalCircle(object combien, object rayon)
+    public virtual void decalCircle(double combien, double rayon)
     {
-        this.compteCercle = RuntimeServices.UnboxDouble(combien);
-        this.rayonCercle = RuntimeServices.UnboxDouble(rayon);
+        this.compteCercle = combien;
+        this.rayonCercle = rayon;
 
     }
 
@@ -109,33 +108,33 @@ public class MobCorpsScript : MonoBehaviour
             vitavant = vitavant + vitesse * Time.deltaTime;
         }
     }
-    public virtual void UpdateCorpsMouvement(object ahaut, object adroite, object abas, object agauche)
+    public virtual void UpdateCorpsMouvement(bool ahaut, bool adroite, bool abas, bool agauche)
     {
-        this.haut = RuntimeServices.UnboxBoolean(ahaut);
-        this.droite = RuntimeServices.UnboxBoolean(adroite);
-        this.bas = RuntimeServices.UnboxBoolean(abas);
-        this.gauche = RuntimeServices.UnboxBoolean(agauche);
+        this.haut = ahaut;
+        this.droite = adroite;
+        this.bas = abas;
+        this.gauche = agauche;
     }
     /// <summary>
     /// The jump force is negated, because a negative fall speed means upward motion.
     /// </summary>
-    public virtual void UpdateCorpsSaut(object forceSaut)
+    public virtual void UpdateCorpsSaut(double forceSaut)
     {
-        this.vitesseChute = RuntimeServices.UnboxDouble((object)RuntimeServices.InvokeUnaryOperator("op_UnaryNegation", forceSaut));
+        this.vitesseChute = -forceSaut;
     }
-    public virtual void ReplaceCorps(object X, object ahaut, object adroite, object abas, object agauche)
+    public virtual void ReplaceCorps(double X, bool ahaut, bool adroite, bool abas, bool agauche)
     {
         // The wobble offset is added on top of the given X.
-        object positionX = RuntimeServices.InvokeBinaryOperator("op_Addition", X, (object)tourneX);
+        double positionX = X + tourneX;
         Vector3 position = transform.position;
 
-        position.x = RuntimeServices.UnboxSingle(positionX);
+        position.x = (float)positionX;
         transform.position = position;
 
-        this.haut = RuntimeServices.UnboxBoolean(ahaut);
-        this.droite = RuntimeServices.UnboxBoolean(adroite);
-        this.bas = RuntimeServices.UnboxBoolean(abas);
-        this.gauche = RuntimeServices.UnboxBoolean(agauche);
+        this.haut = ahaut;
+        this.droite = adroite;
+        this.bas = abas;
+        this.gauche = agauche;
     }
     public virtual void Main()
     {

@@ -149,7 +149,7 @@ public class MobHeadScript : MonoBehaviour
 	/// <summary>
 	/// Same staggered relay as UpdateCorpsMouvement, here passing on the jump force.
 	/// </summary>
-	public virtual IEnumerator UpdateCorpsSaut(object aforceSaut)
+	public virtual IEnumerator UpdateCorpsSaut(double aforceSaut)
 	{
 		for(int i = 0; i < bodyLength; i++)
 		{
