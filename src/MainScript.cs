@@ -285,9 +285,8 @@ public class MainScript : MonoBehaviour
         tabTrees[(int)lengthTabTrees] = tempGO;
         lengthTabTrees = lengthTabTrees + 1;
 
-        TreeScript script;
         // The tree prefab must carry TreeScript, or the next line throws.
-        script = (TreeScript)tempGO.gameObject.GetComponent("TreeScript");
+        TreeScript script = (TreeScript)tempGO.gameObject.GetComponent("TreeScript");
         script.ColorToDecimal(colore);
 
     }

@@ -50,8 +50,7 @@ public class MobHeadScript : MonoBehaviour
 		// later segments shrink toward the tail.
 		for(double i = 0; i < bodyLength; i+=1)
 		{
-			Transform corps;
-			corps = (Transform)Instantiate(mobCorps, this.transform.position, this.transform.rotation);
+			Transform corps = (Transform)Instantiate(mobCorps, this.transform.position, this.transform.rotation);
 			((MobCorpsScript)corps.gameObject.GetComponent("MobCorpsScript")).decalCircle(94f*i, rayonCercle*(bodyLength - i) / bodyLength);
 			
 			double size = ((bodyLength - i)*1.9f*this.transform.localScale.x)/20;

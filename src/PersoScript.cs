@@ -130,8 +130,7 @@ public partial class PersoScript : MonoBehaviour
 
 	public virtual void GenerateBalle ()
 	{
-		Rigidbody ball = null;
-		ball = (Rigidbody)Instantiate(balle, cible.transform.position, mainCamera.transform.rotation);
+		Rigidbody ball = (Rigidbody)Instantiate(balle, cible.transform.position, mainCamera.transform.rotation);
 		ball.velocity = new Vector3(cibleCentre.position.x - this.transform.position.x, cibleCentre.position.y - this.transform.position.y, cibleCentre.position.z - this.transform.position.z)*(float)speedBullet;
 			
 		sourceSon.clip = tabSonTir[tabPartition[(int)compteSonBalle]];
@@ -192,12 +191,12 @@ public partial class PersoScript : MonoBehaviour
 		
 		// The target markers take the world height of the cursor at depth 0.33 in front of the
 		// camera, so aiming up or down moves the markers vertically.
-		float dist = mainCamera.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0.33f)).y;
+		float hauteur = mainCamera.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0.33f)).y;
 		Vector3 ciblepos = cible.transform.position;
-		ciblepos.y = dist;
+		ciblepos.y = hauteur;
 		cible.transform.position = ciblepos;
 		Vector3 ciblecentpos = cibleCentre.transform.position;
-		ciblecentpos.y = dist;
+		ciblecentpos.y = hauteur;
 		cibleCentre.transform.position = ciblecentpos;
 		
 		
@@ -285,9 +284,8 @@ public partial class PersoScript : MonoBehaviour
 			// once the boss is destroyed.
 			if(!(Time.time <= nextTouch))
 			{
-				BossScript sph = null;
-				sph = (BossScript)other.gameObject.GetComponent("BossScript");
-				if(!sph.destroyed)
+				BossScript leboss = (BossScript)other.gameObject.GetComponent("BossScript");
+				if(!leboss.destroyed)
 				{
 					nextTouch = Time.time + touchRate;
 					sourceHurt.pitch = Random.Range(0.5f, 1.5f);
@@ -305,8 +303,7 @@ public partial class PersoScript : MonoBehaviour
 		{
 			if (other.gameObject.tag == "cle")
 			{
-					CleScript cl = null;
-					cl = (CleScript)other.gameObject.GetComponent("CleScript");
+					CleScript cl = (CleScript)other.gameObject.GetComponent("CleScript");
 					if(!cl.activated)
 					{
 					// Keys have to be touched in the order 0..4; a wrong key resets the progress
@@ -348,8 +345,7 @@ public partial class PersoScript : MonoBehaviour
 		// Keys are found by the names "Cle0".."Cle4", which must exist in the scene.
 		for(uint i = 0; i < 5; i++)
 		{
-			CleScript clee = null;
-			clee = (CleScript)GameObject.Find("Cle" + i).GetComponent("CleScript");
+			CleScript clee = (CleScript)GameObject.Find("Cle" + i).GetComponent("CleScript");
 			clee.GoBlanc();
 			nextCle = 0;
 		}
