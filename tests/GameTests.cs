@@ -1,11 +1,11 @@
-// One test for each job of the game, through the host's levels and the stand-in's frames.
+// One test for each part of the game, through the host's levels and the stand-in's frames.
 using System;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-public class JobTests : Play
+public class GameTests : Play
 {
 	[Fact]
 	public void IntroDrawsTheLogoFadesFromTwoAndAHalfSecondsAndLoadsTheGameOnce()
